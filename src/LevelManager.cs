@@ -14,9 +14,9 @@ public class LevelManager : MonoBehaviour
         int latest_level = LevelManager.GetLevel();
         for (int i=0; i<levelNames.Length;i++)
         {
-            // Buttons get index i-1, so the first button stores -1 as current level; arrays must
-            // be at least levelNames long.
-            btn_levels[i].Init(targetLevels[i], levelNames[i], levelImages[i], i-1);
+            // Button i stores level i, the index SceneLoader reads; arrays must be at least
+            // levelNames long.
+            btn_levels[i].Init(targetLevels[i], levelNames[i], levelImages[i], i);
             // Buttons up to the saved highest level are unlocked; with no save only the first is.
             if (i<=latest_level)
                 btn_levels[i].GetComponent<Button>().interactable=true;
@@ -52,13 +52,13 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Current level advances first; the unlocked level is raised only when the player is at or
-    /// past the saved highest.
+    /// Current level advances first; it becomes the unlocked level only when it is at or past the
+    /// saved highest.
     /// </summary>
     public static void LevelUp()
     {
         PlayerPrefs.SetInt("CurrentLevel", GetCurrentLevel() + 1);
         if (LevelManager.GetLevel() <= LevelManager.GetCurrentLevel())
-            PlayerPrefs.SetInt("Level", GetCurrentLevel() + 1);
+            PlayerPrefs.SetInt("Level", GetCurrentLevel());
     }
 }

@@ -1,5 +1,8 @@
+using System.Linq;
+using UnityEngine;
 using Xunit;
 using static Program;
+using Object = UnityEngine.Object;
 
 // One class, as the scripts share static state.
 public class GameTests
@@ -11,11 +14,43 @@ public class GameTests
         Start();
     }
 
+    static string Repeat(string action, int times)
+    {
+        for (int i = 1; i < times; i++)
+            Act(action);
+        return Act(action);
+    }
+
+    static Enemy FirstEnemy => Object.FindObjectsOfType<Enemy>()[0];
+
     [Fact]
     public void LevelSelectOpensLevelsUpToTheSavedOne()
     {
         Assert.StartsWith("Level 1 image 1 open\nLevel 2 image 2 locked\nLevel 3 image 3 locked", Start());
         LevelManager.SetLevel(1);
         Assert.Contains("2 open\nLevel 3 image 3 locked", Start());
+    }
+
+    [Fact]
+    public void OpenButtonStartsItsLevel()
+    {
+        Assert.StartsWith("Level 1", Act("level 2"));
+        Assert.StartsWith("background 1, victim 1 0 0\nSCORE : 0, health 1", Act("level 1"));
+    }
+
+    [Fact]
+    public void WinningOpensTheNextLevelOnce()
+    {
+        Act("level 1");
+        Repeat("shoot", 101);
+        Assert.Equal(-3, FirstEnemy.GetComponent<Rigidbody>().velocity.y);
+        Repeat("shoot", 298);
+        UIManager.health = 0;
+        Assert.Contains("health 0\nYOU WIN\nenemies 0", Act("shoot"));
+        Assert.StartsWith("background 2, victim 0 1 0", Act("next"));
+        Assert.Contains("2 open\nLevel 3 image 3 locked", Act("menu"));
+        Act("level 1");
+        Repeat("shoot", 400);
+        Assert.Equal(1, LevelManager.GetLevel());
     }
 }
