@@ -53,4 +53,53 @@ public class GameTests
         Repeat("shoot", 400);
         Assert.Equal(1, LevelManager.GetLevel());
     }
+
+    [Fact]
+    public void ShootingScoresAndRespawnsTheEnemy()
+    {
+        Act("level 1");
+        Assert.Contains("SCORE : 1, health 1\nenemies 1, effects: explosion\n", Act("shoot"));
+        Assert.InRange(FirstEnemy.transform.position.y, 12, 19);
+        Assert.InRange(FirstEnemy.GetComponent<Rigidbody>().velocity.y, -3, -2);
+        Assert.Contains("effects:\n", Act("wait"));
+    }
+
+    [Fact]
+    public void OnlyTheGroundCostsHealth()
+    {
+        Act("level 1");
+        FirstEnemy.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = FirstEnemy.gameObject });
+        Assert.Contains("health 1\nenemies 1, effects:\n", Act("wait"));
+        Assert.Contains("health 0.95\nenemies 1, effects: fire\n", Act("fall"));
+    }
+
+    [Fact]
+    public void TwentyGroundHitsEndTheGame()
+    {
+        Act("level 1");
+        Assert.Contains("health 0\nGAME OVER\nenemies 0", Repeat("fall", 20));
+    }
+
+    [Fact]
+    public void SceneButtonsLoadTheirScenes()
+    {
+        Assert.StartsWith("background 1", Act("play"));
+        Act("fall");
+        Assert.Contains("health 1", Act("retry"));
+        Assert.StartsWith("Level 1", Act("menu"));
+        var quit = false;
+        Application.quitting += () => quit = true;
+        Act("quit");
+        Assert.True(quit);
+    }
+
+    [Fact]
+    public void OnlyTheFirstMusicPlays()
+    {
+        var first = Object.FindObjectsOfType<AudioSource>().Single(a => a.isPlaying);
+        Act("level 1");
+        Act("retry");
+        Act("menu");
+        Assert.Equal(new[] { first }, Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying || a.enabled));
+    }
 }
