@@ -82,7 +82,7 @@ public static class Program
             manager.levelNames = new[] { "Level 1", "Level 2", "Level 3" };
             manager.targetLevels = new[] { "Crashing", "Crashing", "Crashing" };
             manager.levelImages = Sprites("image");
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < manager.btn_levels.Length; i++)
             {
                 var button = manager.btn_levels[i] = Add<LevelBtn>("button");
                 button.gameObject.AddComponent<Button>();
